@@ -1,6 +1,8 @@
 // Engine stand-in, not the engine: scene objects and their components, as this project's scripts
 // use them. An inactive object and its children get no messages and are not found.
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -39,9 +41,14 @@ namespace UnityEngine
 			components.Add(c);
 		}
 
+		/// <summary>As the engine saves scripts, a public array field starts empty, not null.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
 			var c = new T();
+			foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.FieldType.IsArray && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+			}
 			Attach(c);
 			return c;
 		}

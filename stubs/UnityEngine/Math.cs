@@ -181,7 +181,7 @@ namespace UnityEngine
 		internal static Color Lerp(Color a, Color b, float t)
 		{
 			t = Math.Clamp(t, 0f, 1f);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+			return new Color(a.r * (1 - t) + b.r * t, a.g * (1 - t) + b.g * t, a.b * (1 - t) + b.b * t, a.a * (1 - t) + b.a * t);
 		}
 
 		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }

@@ -45,6 +45,21 @@ static class Scene
 		return go;
 	}
 
+	/// <summary>
+	/// The "VolumeControl" object with its four music objects and its sound prefabs "Click",
+	/// "Ability Ready", "Victory" and "Defeat".
+	/// </summary>
+	public static VolumeControl Sound()
+	{
+		foreach (string music in new[] { "Ambience", "BGM", "BGMMenu", "MenuAmbience" }) Make(music);
+		var sound = Make("VolumeControl").AddComponent<VolumeControl>();
+		sound.Click = Prefab("Click");
+		sound.AbiltyReady = Prefab("Ability Ready");
+		sound.Victory = Prefab("Victory");
+		sound.Defeat = Prefab("Defeat");
+		return sound;
+	}
+
 	/// <summary>Holds the key down for that many frames, then lets it go.</summary>
 	public static void Hold(string key, int frames = 1)
 	{
