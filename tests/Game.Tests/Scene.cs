@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,7 +27,119 @@ static class Scene
 		var go = new GameObject(name) { tag = tag };
 		if (parent) go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3(x, y, z);
+		go.transform.localRotation = Quaternion.identity;
+		go.transform.localScale = new Vector3(1, 1, 1);
 		return go;
+	}
+
+	/// <summary>Sets the numbered inspector fields prefix1, prefix2 ... of the script to the objects, in order.</summary>
+	public static void Fill(Component script, string prefix, params GameObject[] objects)
+	{
+		for (int i = 0; i < objects.Length; i++) script.GetType().GetField(prefix + (i + 1)).SetValue(script, objects[i]);
+	}
+
+	public static GameObject[] Many(string name, int count, GameObject parent = null)
+	{
+		return Enumerable.Range(1, count).Select(i => Make(name + " " + i, parent)).ToArray();
+	}
+
+	public static ParticleSystem Particles(string name, GameObject parent = null)
+	{
+		return Make(name, parent).AddComponent<ParticleSystem>();
+	}
+
+	/// <summary>A moving shot prefab: a body of that mass, a collider, and the shot's script.</summary>
+	public static T Shot<T>(string name, string tag, float mass = 1) where T : Component, new()
+	{
+		GameObject shot = Prefab(name, tag);
+		shot.AddComponent<Rigidbody>().mass = mass;
+		shot.AddComponent<Collider>().radius = 0.25f;
+		return shot.AddComponent<T>();
+	}
+
+	/// <summary>The player's ship, named and tagged "Player": its damage table, a body and a collider.</summary>
+	public static GameObject Player(float x = 0, float y = 0, float z = 0)
+	{
+		GameObject player = Solid("Player", x, y, z, 1, "Player");
+		player.AddComponent<Rigidbody>();
+		player.AddComponent<weaponDamageDatabase>();
+		return player;
+	}
+
+	/// <summary>The main camera, where the host aims it for clicks.</summary>
+	public static Camera MainCamera(float x, float y, float z)
+	{
+		return Make("Main Camera", null, x, y, z, "MainCamera").AddComponent<Camera>();
+	}
+
+	/// <summary>
+	/// A turret mount on the ship as the game builds one: "Weapon Base {slot}" with NewWeaponRange,
+	/// turned by yaw, its turret "Turret {slot}" with NewWeaponLook, and under that "Spawn_{slot}"
+	/// with NewWeaponFire and its shots. A mount's arc is behind its forward.
+	/// </summary>
+	public static NewWeaponFire Mount(GameObject ship, string slot, float x, float yaw)
+	{
+		GameObject mount = Make("Weapon Base " + slot, ship, x, 0, 0);
+		mount.transform.localRotation = Quaternion.Euler(0, yaw, 0);
+		mount.AddComponent<NewWeaponRange>();
+		GameObject turret = Make("Turret " + slot, mount);
+		var look = turret.AddComponent<NewWeaponLook>();
+		(look.Turret, look.Ship, look.WeaponTargetReticle) = (turret, ship, Make("Reticle " + slot));
+		GameObject spawn = Make("Spawn_" + slot, turret);
+		var gun = spawn.AddComponent<NewWeaponFire>();
+		gun.SpawnPoint = gun.MSpawn1 = gun.MSpawn2 = spawn.transform;
+		gun.LaserNoise = Make("Laser Noise " + slot, spawn);
+		gun.LaserNoise.AddComponent<AudioSource>();
+		gun.laserPrefab = Engine.Prefab(Make("Laser Beam")).AddComponent<ParticleSystem>();
+		gun.projectileType1 = Shot<bullet_Railgun>("Rail Shot", "Bullet", 0.1f).gameObject;
+		var missile = Shot<bullet_Missile>("Missile Shot", "Missile");
+		missile.trailPrefab = Engine.Prefab(Make("Missile Trail")).AddComponent<ParticleSystem>();
+		gun.projectileType2 = missile.gameObject;
+		gun.projectileType3 = Shot<bullet_Laser>("Laser Shot", "Laser").gameObject;
+		return gun;
+	}
+
+	/// <summary>An enemy ship named and tagged as the game finds it: a collider and its AI script.</summary>
+	static T Enemy<T>(string name, float x, float y, float z, float radius) where T : Component, new()
+	{
+		return Solid(name, x, y, z, radius, "Enemy").AddComponent<T>();
+	}
+
+	public static battleship_AI Battleship(float x, float y, float z)
+	{
+		var ship = Enemy<battleship_AI>("Battleship", x, y, z, 3);
+		ship.EngenEmmiterJet = Particles("Jet", ship.gameObject);
+		Fill(ship, "FirePoint", Many("Fire Point", 12, ship.gameObject));
+		return ship;
+	}
+
+	public static corvette_AI Corvette(float x, float y, float z)
+	{
+		var ship = Enemy<corvette_AI>("Corvette", x, y, z, 2);
+		(ship.engen1, ship.engen2, ship.engenR1, ship.engenR2) = (Particles("Engine 1", ship.gameObject), Particles("Engine 2", ship.gameObject), Particles("Reverse 1", ship.gameObject), Particles("Reverse 2", ship.gameObject));
+		ship.laserStartPoint = Make("Laser Start", ship.gameObject, 0, 0, 3);
+		ship.laserPrefab = Prefab("Corvette Laser");
+		ship.laserPrefab.AddComponent<ParticleSystem>();
+		ship.bullet_SpawnPoint_Mid1 = Make("Cannon", ship.gameObject, 0, 0, 3).transform;
+		var missile = Shot<enemy_CorvetteMissile>("Enemy Corvette Missile", "Corvette Missile");
+		missile.trailPrefab = Engine.Prefab(Make("Corvette Missile Trail")).AddComponent<ParticleSystem>();
+		ship.projectile = missile.rigidbody;
+		return ship;
+	}
+
+	public static fighter_AI Fighter(float x, float y, float z, string name = "Fighter")
+	{
+		var ship = Enemy<fighter_AI>(name, x, y, z, 1);
+		ship.bullet_SpawnPoint_Mid1 = ship.transform;
+		ship.projectile = Shot<enemy_FighterBullet>("Enemy Fighter Bullet", "Fighter Bullet", 0.1f).rigidbody;
+		return ship;
+	}
+
+	public static dreadnaught_AI Dreadnaught(float x, float y, float z)
+	{
+		var ship = Enemy<dreadnaught_AI>("Dreadnaught", x, y, z, 5);
+		Fill(ship, "ShieldGenerator", Enumerable.Range(1, 8).Select(i => Solid("ShieldGenerator", x + 10 * i, y, z, 1)).ToArray());
+		return ship;
 	}
 
 	/// <summary>A prefab, tagged with its own name unless told otherwise, so its copies can be counted.</summary>
