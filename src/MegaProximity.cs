@@ -23,7 +23,7 @@ public class MegaProximity : MonoBehaviour {
 			// Determines the distance and direction of the object
 			MegaWeaponDist = Vector3.Distance (gameObject.transform.position, MegaWeaponProjectile.transform.position);
 			if (MegaWeaponDist <= 50) {
-				Direction = gameObject.transform.position - MegaWeaponProjectile.transform.position;
+				Direction = MegaWeaponProjectile.transform.position - gameObject.transform.position;
 				Direction = Direction.normalized;
 				// While within 50 units, Force gains 2 per frame and the block below takes 1, so
 				// it climbs by 1 per frame.
