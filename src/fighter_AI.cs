@@ -134,19 +134,18 @@ public class fighter_AI : MonoBehaviour
             Health = Health - DamageDatabase.railgunDamage;
         }
 
-        if (col.gameObject.tag == "Missile")
+        else if (col.gameObject.tag == "Missile")
         {
             Health = Health - DamageDatabase.missileDamage;
         }
 
-        if (col.gameObject.tag == "Laser")
+        else if (col.gameObject.tag == "Laser")
         {
             Health = Health - DamageDatabase.laserDamage;
         }
 
-        // The else pairs only with the "Mega" test, so every collision not tagged "Mega" sets
-        // Health to 0, including hits already counted above.
-        if (col.gameObject.tag == "Mega")
+        // Anything that is not a weapon hit, ramming included, destroys the fighter.
+        else if (col.gameObject.tag == "Mega")
         {
             Health = Health - DamageDatabase.megaDamage;
         }
