@@ -153,7 +153,7 @@ public class FlightTests
 		PlayerPrefs.SetFloat("LockCamera", 1);
 		PlayerPrefs.SetInt("Lock_P_01", 1);
 		GameObject player = Scene.Player();
-		Scene.Mount(player, "L1", -3, 90);
+		Scene.Mount(player, "L1", -3, 0, 90);
 		Scene.MainCamera(0, 10, 0);
 		GameObject enemy = Scene.Solid("Fighter", -40, 0, 0);
 		enemy.AddComponent<TargetableObject>();

@@ -77,9 +77,9 @@ static class Scene
 	/// turned by yaw, its turret "Turret {slot}" with NewWeaponLook, and under that "Spawn_{slot}"
 	/// with NewWeaponFire and its shots. A mount's arc is behind its forward.
 	/// </summary>
-	public static NewWeaponFire Mount(GameObject ship, string slot, float x, float yaw)
+	public static NewWeaponFire Mount(GameObject ship, string slot, float x, float z, float yaw)
 	{
-		GameObject mount = Make("Weapon Base " + slot, ship, x, 0, 0);
+		GameObject mount = Make("Weapon Base " + slot, ship, x, 0, z);
 		mount.transform.localRotation = Quaternion.Euler(0, yaw, 0);
 		mount.AddComponent<NewWeaponRange>();
 		GameObject turret = Make("Turret " + slot, mount);
