@@ -138,7 +138,9 @@ static class Scene
 	public static dreadnaught_AI Dreadnaught(float x, float y, float z)
 	{
 		var ship = Enemy<dreadnaught_AI>("Dreadnaught", x, y, z, 5);
-		Fill(ship, "ShieldGenerator", Enumerable.Range(1, 8).Select(i => Solid("ShieldGenerator", x + 10 * i, y, z, 1)).ToArray());
+		GameObject[] generators = Enumerable.Range(1, 8).Select(i => Solid("ShieldGenerator", x + 10 * i, y, z, 1)).ToArray();
+		foreach (GameObject generator in generators) generator.AddComponent<ShieldGenerator>();
+		Fill(ship, "ShieldGenerator", generators);
 		return ship;
 	}
 
