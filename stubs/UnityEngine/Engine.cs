@@ -54,10 +54,10 @@ namespace UnityEngine
 
 		public static void Frame(int count = 1)
 		{
-			for (int i = 0; i < count; i++) Frame();
+			for (int i = 0; i < count; i++) RunFrame();
 		}
 
-		static void Frame()
+		static void RunFrame()
 		{
 			frame++;
 			Time.deltaTime = FrameSeconds * Time.timeScale;
@@ -70,12 +70,9 @@ namespace UnityEngine
 			foreach (Coroutine c in routines.ToArray()) if (Due(c)) Step(c);
 			ForEachScript(b => Call(b, "LateUpdate", null), true);
 			ForEachScript(b => Call(b, "OnGUI", null), true);
-			foreach ((Object obj, float at) entry in doomed.ToArray())
-			{
-				if (entry.at > Time.time) continue;
-				doomed.Remove(entry);
-				Kill(entry.obj);
-			}
+			List<(Object obj, float at)> due = doomed.FindAll(d => d.at <= Time.time);
+			doomed.RemoveAll(d => d.at <= Time.time);
+			foreach ((Object obj, float at) d in due) Kill(d.obj);
 			if (Application.levelToLoad != null)
 			{
 				foreach (GameObject go in objects.ToArray()) if (go.transform.parent is null) Kill(go);

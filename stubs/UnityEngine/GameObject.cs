@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		/// <summary>A new object stands in the scene, unless the host makes it a prefab (<see cref="Engine.Prefab"/>).</summary>
 		public GameObject(string name)
 		{

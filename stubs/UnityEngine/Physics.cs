@@ -54,7 +54,7 @@ namespace UnityEngine
 				if (disc < 0) continue;
 				float t = -b - MathF.Sqrt(disc);
 				if (t < 0 || t > distance || (hitInfo.collider && t >= hitInfo.distance)) continue;
-				hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
+				hitInfo = new RaycastHit { collider = c, distance = t };
 			}
 			return hitInfo.collider;
 		}
