@@ -144,11 +144,11 @@ public class fighter_AI : MonoBehaviour
             Health = Health - DamageDatabase.laserDamage;
         }
 
-        // Anything that is not a weapon hit, ramming included, destroys the fighter.
         else if (col.gameObject.tag == "Mega")
         {
             Health = Health - DamageDatabase.megaDamage;
         }
+        // Anything that is not a weapon hit, ramming included, destroys the fighter.
         else
             Health = 0;
     }

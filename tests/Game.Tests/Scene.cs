@@ -32,6 +32,22 @@ static class Scene
 		return go;
 	}
 
+	/// <summary>A prefab, tagged with its own name unless told otherwise, so its copies can be counted.</summary>
+	public static GameObject Prefab(string name, string tag = null)
+	{
+		return Engine.Prefab(Make(name, tag: tag ?? name));
+	}
+
+	public static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
+
+	/// <summary>A solid object: a collider of that radius.</summary>
+	public static GameObject Solid(string name, float x, float y, float z, float radius = 1, string tag = "Untagged")
+	{
+		GameObject go = Make(name, null, x, y, z, tag);
+		go.AddComponent<Collider>().radius = radius;
+		return go;
+	}
+
 	/// <summary>Sets the numbered inspector fields prefix1, prefix2 ... of the script to the objects, in order.</summary>
 	public static void Fill(Component script, string prefix, params GameObject[] objects)
 	{
@@ -90,10 +106,10 @@ static class Scene
 		gun.SpawnPoint = gun.MSpawn1 = gun.MSpawn2 = spawn.transform;
 		gun.LaserNoise = Make("Laser Noise " + slot, spawn);
 		gun.LaserNoise.AddComponent<AudioSource>();
-		gun.laserPrefab = Engine.Prefab(Make("Laser Beam")).AddComponent<ParticleSystem>();
+		gun.laserPrefab = Prefab("Laser Beam").AddComponent<ParticleSystem>();
 		gun.projectileType1 = Shot<bullet_Railgun>("Rail Shot", "Bullet", 0.1f).gameObject;
 		var missile = Shot<bullet_Missile>("Missile Shot", "Missile");
-		missile.trailPrefab = Engine.Prefab(Make("Missile Trail")).AddComponent<ParticleSystem>();
+		missile.trailPrefab = Prefab("Missile Trail").AddComponent<ParticleSystem>();
 		gun.projectileType2 = missile.gameObject;
 		gun.projectileType3 = Shot<bullet_Laser>("Laser Shot", "Laser").gameObject;
 		return gun;
@@ -122,7 +138,7 @@ static class Scene
 		ship.laserPrefab.AddComponent<ParticleSystem>();
 		ship.bullet_SpawnPoint_Mid1 = Make("Cannon", ship.gameObject, 0, 0, 3).transform;
 		var missile = Shot<enemy_CorvetteMissile>("Enemy Corvette Missile", "Corvette Missile");
-		missile.trailPrefab = Engine.Prefab(Make("Corvette Missile Trail")).AddComponent<ParticleSystem>();
+		missile.trailPrefab = Prefab("Corvette Missile Trail").AddComponent<ParticleSystem>();
 		ship.projectile = missile.rigidbody;
 		return ship;
 	}
@@ -142,22 +158,6 @@ static class Scene
 		foreach (GameObject generator in generators) generator.AddComponent<ShieldGenerator>();
 		Fill(ship, "ShieldGenerator", generators);
 		return ship;
-	}
-
-	/// <summary>A prefab, tagged with its own name unless told otherwise, so its copies can be counted.</summary>
-	public static GameObject Prefab(string name, string tag = null)
-	{
-		return Engine.Prefab(Make(name, tag: tag ?? name));
-	}
-
-	public static int Count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
-
-	/// <summary>A solid object: a collider of that radius.</summary>
-	public static GameObject Solid(string name, float x, float y, float z, float radius = 1, string tag = "Untagged")
-	{
-		GameObject go = Make(name, null, x, y, z, tag);
-		go.AddComponent<Collider>().radius = radius;
-		return go;
 	}
 
 	/// <summary>
