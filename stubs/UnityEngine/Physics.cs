@@ -112,8 +112,8 @@ namespace UnityEngine
 
 		static void Tell(Collider a, Collider b, string message)
 		{
-			foreach (Component c in a.gameObject.components.ToArray()) if (c is MonoBehaviour s) Engine.Call(s, message, new Collision(b));
-			foreach (Component c in b.gameObject.components.ToArray()) if (c is MonoBehaviour s) Engine.Call(s, message, new Collision(a));
+			a.gameObject.SendMessage(message, new Collision(b));
+			b.gameObject.SendMessage(message, new Collision(a));
 		}
 
 		internal static void Reset()
