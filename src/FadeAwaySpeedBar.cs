@@ -28,9 +28,7 @@ public class FadeAwaySpeedBar : MonoBehaviour {
         if (Input.GetKey("r")|| Input.GetKey("f"))
         {
             Timer = 0;
-            // The alpha is set past 1; it counts down from 100 by 0.01 per frame before any
-            // visible fade.
-            SpeedSlider.alpha = 100;
+            SpeedSlider.alpha = 1;
         }
 
         Timer += TimerUp;

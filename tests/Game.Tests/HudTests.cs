@@ -96,12 +96,16 @@ public class HudTests
 		Scene.New();
 		var bar = Scene.Make("Speed Bar").AddComponent<UISlider>();
 		bar.gameObject.AddComponent<FadeAwaySpeedBar>();
+		bar.alpha = 0;
 		Engine.Frame();
 		Scene.Hold("r", 5);
+		Assert.Equal(1f, bar.alpha);
 		Engine.Frame(190);
-		Assert.Equal(100f, bar.alpha);
+		Assert.Equal(1f, bar.alpha);
 		Engine.Frame(20);
-		Assert.InRange(bar.alpha, 99.8f, 99.99f);
+		Assert.InRange(bar.alpha, 0.85f, 0.95f);
+		Engine.Frame(100);
+		Assert.InRange(bar.alpha, -0.01f, 0f);
 	}
 
 	[Fact]
