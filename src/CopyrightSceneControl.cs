@@ -35,12 +35,11 @@ public class CopyrightSceneControl : MonoBehaviour
             Dimming.alpha = Dimming.alpha + 0.01f;
         }
 
-        if (Timer > 400 && Timer < 700)
+        // From frame 401 to 699, alpha falls by 0.01 per frame and stops at 0.
+        if (Timer > 400 && Timer < 700 && Dimming.alpha > 0.0f)
         {
             CRS1.SetActive(false);
             CRS2.SetActive(true);
-            // Alpha here is not clamped; from 1 it reaches about -2 by frame 699 before the next
-            // phase brings it back up.
             Dimming.alpha = Dimming.alpha - 0.01f;
         }
 

@@ -49,7 +49,11 @@ public class FrontEndTests
 		Engine.Frame(60);
 		Assert.False(first.activeSelf);
 		Assert.True(second.activeSelf);
-		Engine.Frame(490);
+		Engine.Frame(289);
+		Assert.InRange(dimming.alpha, -0.01f, 0.01f);
+		Engine.Frame(200);
+		Assert.True(dimming.alpha >= 0.99f);
+		Engine.Frame();
 		Assert.Equal("Copyright", Application.loadedLevelName);
 		Engine.Frame();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
