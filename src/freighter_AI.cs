@@ -66,14 +66,13 @@ public class freighter_AI : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        // Hits are matched by exact object name, so instantiated "(Clone)" names do not match.
-        if (col.gameObject.name == "Enemy Battleship Bullet") {
+        if (col.gameObject.name == "Enemy Battleship Bullet(Clone)") {
             Health = Health - 5f;
         }
-        if (col.gameObject.name == "Enemy Corvette Missile") {
+        if (col.gameObject.name == "Enemy Corvette Missile(Clone)") {
             Health = Health - 6f;
         }
-        if (col.gameObject.name == "Enemy Fighter Bullet") {
+        if (col.gameObject.name == "Enemy Fighter Bullet(Clone)") {
             Health = Health - 4f;
         }
         if (col.gameObject.name == "CorvetteLaserCollision") {

@@ -190,7 +190,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void AFreighterFollowsItsRouteOnlyWithThePlayerNearAndTakesEnemyShotsByName()
+	public void AFreighterFollowsItsRouteOnlyWithThePlayerNearAndTakesDamageFromFiredEnemyShots()
 	{
 		Scene.New();
 		GameObject player = Scene.Player(0, 0, 50);
@@ -203,7 +203,16 @@ public class EnemyTests
 		Engine.Frame(60);
 		Assert.Equal(2, freighter.transform.position.z, 2);
 
-		foreach (string shot in new[] { "Enemy Battleship Bullet", "Enemy Corvette Missile", "Enemy Fighter Bullet", "CorvetteLaserCollision", "Enemy Fighter Bullet(Clone)" }) Scene.Hit(freighter.gameObject, "Untagged", shot);
+		GameObject laser = Scene.Make("Corvette Laser");
+		GameObject[] shots = { Scene.Make("Enemy Battleship Bullet"), Scene.Make("Enemy Corvette Missile"), Scene.Make("Enemy Fighter Bullet"), Scene.Make("CorvetteLaserCollision", laser) };
+		foreach (GameObject shot in shots)
+		{
+			shot.AddComponent<Rigidbody>();
+			shot.AddComponent<Collider>();
+		}
+		GameObject[] prefabs = { shots[0], shots[1], shots[2], laser };
+		foreach (GameObject prefab in prefabs) Engine.Prefab(prefab);
+		foreach (GameObject prefab in prefabs) Scene.Hit(freighter.gameObject, (GameObject)Object.Instantiate(prefab));
 		Assert.Equal(44f, freighter.Health);
 	}
 

@@ -187,9 +187,15 @@ static class Scene
 	public static void Hit(GameObject target, string tag, string name = "Shot")
 	{
 		GameObject shot = Make(name, tag: tag);
-		shot.transform.position = target.transform.position;
 		shot.AddComponent<Rigidbody>();
 		shot.AddComponent<Collider>();
+		Hit(target, shot);
+	}
+
+	/// <summary>The shot touches the target on the next frame and is gone after it.</summary>
+	public static void Hit(GameObject target, GameObject shot)
+	{
+		shot.transform.position = target.transform.position;
 		Object.Destroy(shot);
 		Engine.Frame();
 	}
