@@ -35,9 +35,9 @@ public class asteroid_AI : MonoBehaviour {
 		YPos = Random.Range (-50, 50);
 
 		// Assigns a random Rotation in relation to time
-		XRot = Random.Range(-1f * Time.deltaTime, 1f * Time.deltaTime);
-       	YRot = Random.Range(-1f * Time.deltaTime, 1f * Time.deltaTime);
-		ZRot = Random.Range(-1f * Time.deltaTime, 1f * Time.deltaTime);
+		XRot = Random.Range(-1f, 1f);
+       	YRot = Random.Range(-1f, 1f);
+		ZRot = Random.Range(-1f, 1f);
 
 		// Sets the asteroid's y position
 		transform.position = new Vector3(transform.position.x, YPos, transform.position.z);
@@ -48,7 +48,7 @@ public class asteroid_AI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Rotate the asteroid
-		transform.Rotate(XRot, YRot, ZRot);
+		transform.Rotate(XRot * Time.deltaTime, YRot * Time.deltaTime, ZRot * Time.deltaTime);
 	}
 
 	// Collision handler
@@ -66,8 +66,6 @@ public class asteroid_AI : MonoBehaviour {
 	// Explodes the asteroid
 	public void Destroy(){
 	// Spawns an explosion on the position of the object 
-		if (explosion)
-			Instantiate(explosion, transform.position, Quaternion.identity); 
 		if (explosion)
 			Instantiate(explosion, transform.position, Quaternion.identity); 
 

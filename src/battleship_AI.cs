@@ -101,10 +101,11 @@ public class battleship_AI : MonoBehaviour {
 
         //Damage Database Calculation Component
         GameObject temp_player;
-        // Looks up by name, not by tag. If no object is named exactly "Player", this line throws
-        // and DamageDatabase stays null for collisions.
+        // Looks up by name, not by tag. If no object is named exactly "Player", DamageDatabase
+        // stays null for collisions.
         temp_player = GameObject.Find("Player");
-        DamageDatabase = temp_player.GetComponent<weaponDamageDatabase>();
+        if (temp_player)
+            DamageDatabase = temp_player.GetComponent<weaponDamageDatabase>();
 
         EnemyState = "Patroling";
 

@@ -101,7 +101,8 @@ public class corvette_AI : MonoBehaviour {
         //Damage Database Calculation Component
         GameObject temp_player;
         temp_player = GameObject.Find("Player");
-        DamageDatabase = temp_player.GetComponent<weaponDamageDatabase>();
+        if (temp_player)
+            DamageDatabase = temp_player.GetComponent<weaponDamageDatabase>();
 
         engen1.enableEmission = false;
         engen2.enableEmission = false;
@@ -124,8 +125,8 @@ public class corvette_AI : MonoBehaviour {
 		}
         PlayerDistance = Player_Distance;
 		if(Health <= 0){
-            // Emission is stopped before the ship is destroyed. The laser object itself is not
-            // destroyed here and stays in the scene.
+            // Emission is stopped before the ship is destroyed, and the laser object follows once
+            // its particles have had destroyParticle seconds to fade.
             if (laserOBJ != null)
             {
                     ParticleSystem[] ps = laserOBJ.GetComponentsInChildren<ParticleSystem>();
@@ -133,6 +134,7 @@ public class corvette_AI : MonoBehaviour {
                     {
                         p.enableEmission = false;
                     }
+                    Destroy(laserOBJ, destroyParticle);
             }
             if(explosion){
 				Instantiate(explosion, transform.position, transform.rotation);
@@ -559,9 +561,8 @@ public class corvette_AI : MonoBehaviour {
         engenR1.enableEmission = false;
         engenR2.enableEmission = false;
 		laserTimming = 3;
-		// The look target is the sum of the two positions, not the difference, so heading does not
-		// point at the player here.
-		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(playerObject.transform.position + transform.position), Time.deltaTime * rotateSpeed);
+		// Turns toward the player at full speed, so the ship passes close by it.
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(playerObject.transform.position - transform.position), Time.deltaTime * rotateSpeed);
 		transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 		
 		yield return null;

@@ -84,8 +84,9 @@ public class dreadnaught_AI : MonoBehaviour {
 				if (explosionShipParts)
 					Instantiate(explosionShipParts, transform.position, transform.rotation);
 
-				// Destroys the dreadnaught
-				Destroy (gameObject);}
+				// Destroys the dreadnaught; its Update this frame would explode it again
+				Destroy (gameObject);
+				enabled = false;}
 		}
 	}
 }

@@ -68,9 +68,10 @@ public class fighter_AI : MonoBehaviour
             }
         }
         GameObject go = GameObject.Find("Player");
-        // Damage values come from the component on the object named "Player"; Start throws if no
-        // such object exists.
-        DamageDatabase = go.GetComponent<weaponDamageDatabase>();
+        // Damage values come from the component on the object named "Player"; without such an
+        // object they stay unset.
+        if (go)
+            DamageDatabase = go.GetComponent<weaponDamageDatabase>();
         playerObject = GameObject.Find("Player");
     }
 

@@ -43,7 +43,8 @@ public class freighter_AI : MonoBehaviour
             Destroy(gameObject);
         }
 
-        // Throws once no object tagged "Player" exists.
+        // Once the player is destroyed there is nothing to measure against, so the route waits.
+        if (!playerObject) return;
         Player_Distance = Vector3.Distance(transform.position, GameObject.FindGameObjectWithTag("Player").transform.position);
         if (Player_Distance < 70.0f)
         {

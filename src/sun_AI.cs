@@ -15,19 +15,17 @@ public class sun_AI : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // deltaTime in Start is the first frame's delta, so the spin per frame depends on that
-        // frame's length, not on time.
-        XRot = Random.Range((-1 * Time.deltaTime), (1 * Time.deltaTime));
-        YRot = Random.Range((-1 * Time.deltaTime), (1 * Time.deltaTime));
-        ZRot = Random.Range((-1 * Time.deltaTime), (1 * Time.deltaTime));
+        // Spin in degrees per second, up to 1 on each axis.
+        XRot = Random.Range(-1f, 1f);
+        YRot = Random.Range(-1f, 1f);
+        ZRot = Random.Range(-1f, 1f);
     }
 
     // Update is called once per frame
     void Update()
     {
-        // This rotation is applied per frame, not scaled by time, so the spin speed follows the
-        // frame rate.
-        transform.Rotate(XRot, YRot, ZRot);
+        // Scaled by the frame's time, so the spin speed does not follow the frame rate.
+        transform.Rotate(XRot * Time.deltaTime, YRot * Time.deltaTime, ZRot * Time.deltaTime);
 
         if (Health <= 0) {
             if(explosion)
@@ -49,6 +47,7 @@ public class sun_AI : MonoBehaviour
                 if (explosion)
                     Instantiate(explosion, transform.position, Quaternion.identity);
                 Destroy(gameObject);
+                enabled = false;
             }
         }
 
@@ -60,6 +59,7 @@ public class sun_AI : MonoBehaviour
                 if (explosion)
                     Instantiate(explosion, transform.position, Quaternion.identity);
                 Destroy(gameObject);
+                enabled = false;
             }
         }
 
@@ -71,6 +71,7 @@ public class sun_AI : MonoBehaviour
                 if (explosion)
                     Instantiate(explosion, transform.position, Quaternion.identity);
                 Destroy(gameObject);
+                enabled = false;
             }
         }
     }

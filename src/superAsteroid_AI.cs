@@ -31,11 +31,10 @@ public class superAsteroid_AI : MonoBehaviour
         // Integer Random.Range excludes 5, so Y is a whole number from -5 to 4.
         YPos = (float)Random.Range(-5, 5);
 
-        // Spin per frame comes from the first frame's delta and does not scale with time
-        // afterward.
-        XRot = Random.Range((-1 * Time.deltaTime), (1 * Time.deltaTime));
-        YRot = Random.Range((-1 * Time.deltaTime), (1 * Time.deltaTime));
-        ZRot = Random.Range((-1 * Time.deltaTime), (1 * Time.deltaTime));
+        // Spin in degrees per second, up to 1 on each axis.
+        XRot = Random.Range(-1f, 1f);
+        YRot = Random.Range(-1f, 1f);
+        ZRot = Random.Range(-1f, 1f);
         transform.position = new Vector3(transform.position.x, YPos, transform.position.z);
         transform.localScale = new Vector3(XScale, YScale, ZScale);
     }
@@ -43,7 +42,7 @@ public class superAsteroid_AI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Rotate(XRot, YRot, ZRot);
+        transform.Rotate(XRot * Time.deltaTime, YRot * Time.deltaTime, ZRot * Time.deltaTime);
     }
 
     void OnCollisionEnter(Collision col)
@@ -68,8 +67,6 @@ public class superAsteroid_AI : MonoBehaviour
             Health = Health - DamageDatabase.megaDamage;
         }
         if (Health <= 0) {
-            if (explosion)
-                Instantiate(explosion, transform.position, Quaternion.identity);
             if (explosion)
                 Instantiate(explosion, transform.position, Quaternion.identity);
             Destroy(gameObject);

@@ -111,6 +111,24 @@ public class EnemyTests
 			Assert.Equal((forward, forward, reverse, reverse), (corvette.engen1.enableEmission, corvette.engen2.enableEmission, corvette.engenR1.enableEmission, corvette.engenR2.enableEmission));
 			Assert.Equal(sign, System.Math.Sign(corvette.transform.position.z - z));
 		}
+
+		corvette.transform.position = new Vector3(100, 0, 0);
+		player.transform.position = new Vector3(100, 0, -40);
+		Engine.Frame(60);
+		Assert.InRange(AngleTo(corvette, player), 0, 20);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ShipsThatStartWithoutAPlayerSetUpTheirEnginesAndWait()
+	{
+		Scene.New();
+		battleship_AI battleship = Scene.Battleship(0, 0, 0);
+		corvette_AI corvette = Scene.Corvette(0, 100, 0);
+		Scene.Fighter(0, -100, 0);
+		Engine.Frame(2);
+		Assert.False(battleship.EngenEmmiterJet.enableEmission || corvette.engen1.enableEmission || corvette.engenR1.enableEmission);
+		Assert.Equal("Patroling", battleship.EnemyState);
 		Assert.Empty(Engine.errors);
 	}
 
@@ -214,6 +232,10 @@ public class EnemyTests
 		foreach (GameObject prefab in prefabs) Engine.Prefab(prefab);
 		foreach (GameObject prefab in prefabs) Scene.Hit(freighter.gameObject, (GameObject)Object.Instantiate(prefab));
 		Assert.Equal(44f, freighter.Health);
+
+		Object.Destroy(player);
+		Engine.Frame(3);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
@@ -284,6 +306,6 @@ public class EnemyTests
 		Scene.Hit(super.gameObject, "Mega");
 		Scene.Hit(sun.gameObject, "Laser");
 		Assert.True(rocks[0] == null && super == null && sun == null);
-		Assert.Equal(6, Scene.Count("Rock Explosion"));
+		Assert.Equal(3, Scene.Count("Rock Explosion"));
 	}
 }

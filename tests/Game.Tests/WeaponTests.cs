@@ -315,7 +315,7 @@ public class WeaponTests
 		Scene.Hold("space");
 		Engine.Frame(60);
 		Assert.True(asteroid == null && fighter == null);
-		Assert.Equal(2, Scene.Count("Rock Explosion"));
+		Assert.Equal(1, Scene.Count("Rock Explosion"));
 		Assert.InRange(debris.transform.position.x, 0, 11.9f);
 		Assert.Equal(15f, target.Health);
 	}
