@@ -31,9 +31,9 @@ public class MegaWeaponLook : MonoBehaviour {
 	
 	void Update () 
 	{
-				// Difference of euler y values in 0 to 360; under 20 or over 340 counts as facing
-				// within 20 degrees of the ship heading.
-				if (Turret.transform.eulerAngles.y-Ship.transform.eulerAngles.y < 20){
+				// Difference of euler y values in 0 to 360; under 20 or over 340 either way counts as
+				// facing within 20 degrees of the ship heading.
+				if (Mathf.Abs(Turret.transform.eulerAngles.y-Ship.transform.eulerAngles.y) < 20){
 					Condition1 = true;
 				}
 				else
@@ -41,7 +41,7 @@ public class MegaWeaponLook : MonoBehaviour {
 					Condition1 = false;
 				}
 				
-				if (Turret.transform.eulerAngles.y-Ship.transform.eulerAngles.y > 340){
+				if (Mathf.Abs(Turret.transform.eulerAngles.y-Ship.transform.eulerAngles.y) > 340){
 					Condition2 = true;
 				}
 				else

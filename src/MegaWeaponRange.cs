@@ -55,7 +55,7 @@ public class MegaWeaponRange : MonoBehaviour {
 		rangeFinder = distance;
 		// Angle over 130 means the target lies behind forward, within a 50 degree half cone of the
 		// reverse direction.
-		if (distance < weaponFireComponent.weaponRange && angle > 130) //set primary target
+		if (weaponFireComponent.LockOn != null && distance < weaponFireComponent.weaponRange && angle > 130) //set primary target
 		{	
 			PrimaryTarget = true;
 			SecondaryTarget = false;

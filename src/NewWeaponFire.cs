@@ -357,7 +357,7 @@ public class NewWeaponFire : MonoBehaviour
 					shot.GetComponent<bullet_Missile>().target = LockOn.transform; //Lock on and attack primary target
 					print ("Fire at Primary");
 				}
-				else if (weaponRangeComponent.SecondaryTargetCol.transform != null)
+				else if (weaponRangeComponent.SecondaryTargetCol != null)
 				{
 					shot.GetComponent<bullet_Missile>().target = weaponRangeComponent.SecondaryTargetCol.transform; //Lock on and attack secondary target
 				}
@@ -375,7 +375,7 @@ public class NewWeaponFire : MonoBehaviour
 				{
 					shot.GetComponent<bullet_Missile>().target = LockOn.transform;
 				}
-				else if (weaponRangeComponent.SecondaryTargetCol.transform != null)
+				else if (weaponRangeComponent.SecondaryTargetCol != null)
 				{
 					shot.GetComponent<bullet_Missile>().target = weaponRangeComponent.SecondaryTargetCol.transform;
 				}
@@ -393,7 +393,7 @@ public class NewWeaponFire : MonoBehaviour
 				{
 					shot.GetComponent<bullet_Missile>().target = LockOn.transform;
 				}
-				else if (weaponRangeComponent.SecondaryTargetCol.transform != null)
+				else if (weaponRangeComponent.SecondaryTargetCol != null)
 				{
 					shot.GetComponent<bullet_Missile>().target = weaponRangeComponent.SecondaryTargetCol.transform;
 				}
@@ -411,7 +411,7 @@ public class NewWeaponFire : MonoBehaviour
 				{
 					shot.GetComponent<bullet_Missile>().target = LockOn.transform;
 				}
-				else if (weaponRangeComponent.SecondaryTargetCol.transform != null)
+				else if (weaponRangeComponent.SecondaryTargetCol != null)
 				{
 					shot.GetComponent<bullet_Missile>().target = weaponRangeComponent.SecondaryTargetCol.transform;
 				}
@@ -429,7 +429,7 @@ public class NewWeaponFire : MonoBehaviour
 				{
 					shot.GetComponent<bullet_Missile>().target = LockOn.transform;
 				}
-				else if (weaponRangeComponent.SecondaryTargetCol.transform != null)
+				else if (weaponRangeComponent.SecondaryTargetCol != null)
 				{
 					shot.GetComponent<bullet_Missile>().target = weaponRangeComponent.SecondaryTargetCol.transform;
 				}
@@ -447,7 +447,7 @@ public class NewWeaponFire : MonoBehaviour
 				{
 					shot.GetComponent<bullet_Missile>().target = LockOn.transform;
 				}
-				else if (weaponRangeComponent.SecondaryTargetCol.transform != null)
+				else if (weaponRangeComponent.SecondaryTargetCol != null)
 				{
 					shot.GetComponent<bullet_Missile>().target = weaponRangeComponent.SecondaryTargetCol.transform;
 				}

@@ -60,12 +60,12 @@ public class NewWeaponLook : MonoBehaviour {
 
     void Update()
 	{
-		// Euler y values lie in 0 to 360, so the difference ranges from -360 to 360. Below 20 or
-		// above 340 counts as facing; any negative difference also passes the first test.
-		if (Turret.transform.eulerAngles.y - Ship.transform.eulerAngles.y < 20) { Condition1 = true; }
+		// Euler y values lie in 0 to 360, so the difference ranges from -360 to 360. Under 20 or
+		// over 340 either way counts as facing.
+		if (Mathf.Abs(Turret.transform.eulerAngles.y - Ship.transform.eulerAngles.y) < 20) { Condition1 = true; }
 		else { Condition1 = false; }
 
-		if (Turret.transform.eulerAngles.y - Ship.transform.eulerAngles.y > 340) { Condition2 = true; }
+		if (Mathf.Abs(Turret.transform.eulerAngles.y - Ship.transform.eulerAngles.y) > 340) { Condition2 = true; }
 		else { Condition2 = false; }
 
 		if (Condition1 || Condition2) { LogicallyFacing = true; } //Turret is not rotated too far away from ship so can fire

@@ -39,6 +39,7 @@ public class NewWeaponRange : MonoBehaviour {
     {
 		
 		PrimaryTarget = false; //We don't know what target it is yet so make sure we don't try to shoot it already
+		SecondaryTarget = false; // Set again below only by an enemy found in range and arc this frame
 		// Defaults to the Player's collider before any enemy is checked, so the fallback is never
 		// null while a Player-tagged object with a collider exists.
 		SecondaryTargetCol = GameObject.FindGameObjectWithTag("Player").collider;
@@ -67,8 +68,7 @@ public class NewWeaponRange : MonoBehaviour {
 
 		}
 		
-		// This recheck can clear a SecondaryTarget left true from an earlier frame. The player
-		// fallback is judged by the same limits.
+		// The last enemy found, or the player fallback, is judged by the same limits.
 		if (SecondaryTargetCol != null) //If there is a secondary target
 		{
 			subTargetDir = SecondaryTargetCol.transform.position - transform.position; //The target direction
@@ -81,7 +81,7 @@ public class NewWeaponRange : MonoBehaviour {
 		}
 
 		// Without a lock, target keeps the last locked position, or zero if there never was a
-		// lock, and is still tested below.
+		// lock; only a lock can make it the primary target below.
 		if (weaponFireComponent.LockOn != null) //If there is a primary target
 			target = weaponFireComponent.LockOn.transform.position;
 
@@ -94,7 +94,7 @@ public class NewWeaponRange : MonoBehaviour {
 				// Static, so it holds the distance from whichever mount updated last.
 				rangeFinder = distance;
 
-			if (distance < weaponFireComponent.weaponRange && distance > weaponFireComponent.minimumWeaponRange && angle > 130) //If weapon is locked on, within range of target, and can fire on the target then mark as PrimaryTarget = true;
+			if (weaponFireComponent.LockOn != null && distance < weaponFireComponent.weaponRange && distance > weaponFireComponent.minimumWeaponRange && angle > 130) //If weapon is locked on, within range of target, and can fire on the target then mark as PrimaryTarget = true;
 			{PrimaryTarget = true;
 			// A valid primary target always cancels the secondary one.
 			SecondaryTarget = false;}

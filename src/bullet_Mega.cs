@@ -35,9 +35,11 @@ public class bullet_Mega : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// The trail is a separate object that follows this one in Update.
+		// The trail is a separate object that follows this one in Update, and goes after the same
+		// 30 seconds.
 		trailSee = Instantiate(trailPrefab, transform.position, transform.rotation) as ParticleSystem;
 		Destroy (gameObject, 30);
+		Destroy (trailSee.gameObject, 30);
 	}
 	
 	// Update is called once per frame

@@ -40,10 +40,11 @@ public class bullet_Missile : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A missile fired with no target, or one closer than 45 or farther than 105 units, is
-		// removed at once.
+		// removed at once and runs no Update.
 		if(!target)
 		{
 			Destroy (gameObject);
+			enabled = false;
 		}
 		else
 		{
@@ -52,10 +53,13 @@ public class bullet_Missile : MonoBehaviour {
 			if(DistanceFromTarget > 105 || DistanceFromTarget < 45)
 			{
 				Destroy (gameObject);
+				enabled = false;
 			}
 			else
 			{
 				trailSee = Instantiate(trailPrefab, transform.position, transform.rotation) as ParticleSystem;
+				// The trail goes when the missile's time is up at the latest.
+				Destroy (trailSee.gameObject, pTimer);
 				float shoot1 = Random.Range(-3f,0f);
 				float shoot2 = Random.Range(-3f,0f);
 				float shoot3 = Random.Range(-3f,0f);

@@ -153,6 +153,7 @@ namespace UnityEngine
 		internal const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 
 		public static float Sin(float f) { return MathF.Sin(f); }
+		public static float Abs(float f) { return MathF.Abs(f); }
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 	}
 

@@ -121,6 +121,19 @@ public class WeaponTests
 		Assert.Equal(new Vector3(9999, 9999, 9999), Gun("L5").Reticle.transform.position);
 		Transform turret = GameObject.Find("Turret L1").transform;
 		Assert.InRange(Vector3.Angle(turret.forward, turret.parent.forward), 0, 1);
+
+		ShieldGenerator enemy = Target(-30, 0, 10, "Enemy");
+		Engine.Frame(60);
+		Assert.InRange(Vector3.Angle(turret.forward, enemy.transform.position - turret.position), 0, 2);
+	}
+
+	[Fact]
+	public void ATurretCountsAsFacingOnlyWithinTwentyDegreesOfTheShipEitherWay()
+	{
+		Scene.New();
+		Armed().transform.rotation = Quaternion.Euler(0, 100, 0);
+		Engine.Frame();
+		Assert.Equal((false, true), (GameObject.Find("Turret R1").GetComponent<NewWeaponLook>().LogicallyFacing, GameObject.Find("Turret M1").GetComponent<NewWeaponLook>().LogicallyFacing));
 	}
 
 	/// <summary>The ship with one mount, L1, armed with that weapon code, and the main camera above.</summary>
@@ -152,6 +165,25 @@ public class WeaponTests
 		Engine.Frame(280);
 		Assert.Equal((100f, 88f), (near.Health, far.Health));
 		Assert.Equal(0, Scene.Count("Missile"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ASalvoGoesOnWhileItsEnemyIsOutOfRangeAndTakesItUpAgainOnItsReturn()
+	{
+		Scene.New();
+		OneMount(2);
+		GameObject player = GameObject.Find("Player");
+		Object.Destroy(player.collider);
+		Scene.Make("Player Visible Parts", player).AddComponent<Collider>();
+		ShieldGenerator enemy = Target(-73, 0, -4, "Enemy");
+		Engine.Frame(3);
+		Assert.Equal(1, Scene.Count("Missile"));
+		enemy.transform.position = new Vector3(-200, 0, -4);
+		Engine.Frame(25);
+		enemy.transform.position = new Vector3(-73, 0, -4);
+		Engine.Frame(90);
+		Assert.Equal(5, Scene.Count("Missile"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -290,6 +322,8 @@ public class WeaponTests
 		MissionScene.Click(GameObject.Find("Player"));
 		Engine.Frame(120);
 		Assert.InRange(Vector3.Angle(turret.forward, turret.parent.forward), 0, 1);
+		Engine.Frame(1800);
+		Assert.True(trail == null);
 		Assert.Empty(Engine.errors);
 	}
 
