@@ -43,7 +43,7 @@ public class CustomResizeSprite : MonoBehaviour
 				}	
 			}
 			else
-			if(iTrackMyScale == 1 && transform.parent.gameObject.name.Contains("Lock") == false)
+			if(iTrackMyScale == 1 && (transform.parent == null || transform.parent.gameObject.name.Contains("Lock") == false))
 			{
 				print ("I'm resizing to original");
 				// The restore values are fixed, not taken from tOriginalTransform, which points at

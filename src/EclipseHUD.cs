@@ -270,12 +270,12 @@ public class EclipseHUD : MonoBehaviour {
 			if(AbilityOn == true && AbilityType == 4)
 			{
 				// Shield is raised to the purple bar's value, which climbs 0.01 per frame;
-				// ShieldHealth and the bar use different scales (0 to 100 against 0 to 1).
-				if(playerHullShieldEnergy.ShieldHealth < Shieldoverchargebar.value)
+				// ShieldHealth runs 0 to 100 against the bar's 0 to 1.
+				if(playerHullShieldEnergy.ShieldHealth < Shieldoverchargebar.value * 100)
 				{
 					print ("Bring Shields to Purple bar");
 					shield.value =  Shieldoverchargebar.value;
-					playerHullShieldEnergy.ShieldHealth = Shieldoverchargebar.value;
+					playerHullShieldEnergy.ShieldHealth = Shieldoverchargebar.value * 100;
 				}
 				if(Shieldoverchargebar.value != 1)
 				{

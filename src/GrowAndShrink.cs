@@ -23,7 +23,7 @@ public class GrowAndShrink : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // initialScale and initialRotation are stored but the updates build on the current values.
+        // The updates swing the scale and rotation about these starting values.
         initialScale = transform.localScale;
         initialRotation = transform.rotation.eulerAngles;
     }
@@ -33,9 +33,7 @@ public class GrowAndShrink : MonoBehaviour
     {
         if (grow)
         {
-            newScale = transform.localScale;
-            // The sine is added on top of the current scale each frame, so the change builds up
-            // over time.
+            newScale = initialScale;
             newScale.x += Mathf.Sin(Time.timeSinceLevelLoad * rate) * range;
             newScale.y += Mathf.Sin(Time.timeSinceLevelLoad * rate) * range;
             newScale.z += Mathf.Sin(Time.timeSinceLevelLoad * rate) * range;
@@ -43,9 +41,7 @@ public class GrowAndShrink : MonoBehaviour
         }
         if (rotate)
         {
-            // Read back from the current rotation each frame, so offsets pile up like the scale
-            // does.
-            newRotation = transform.rotation.eulerAngles;
+            newRotation = initialRotation;
             if (rotatex)
             {
                 newRotation.x += Mathf.Sin(Time.timeSinceLevelLoad * rateR) * rangeR;

@@ -212,8 +212,6 @@ public class MainMenuCameraControl : MonoBehaviour
 			CamTargetPos = GameObject.Find("Mission Select Camera Position").transform.position;
 			CamTargetLook = GameObject.Find("Mission Select Camera Look").transform.position;
 		}	
-		// The briefing area hides every listed panel; the briefing panel's own alpha is never set
-		// here.
 		if(Area == 5)
 		{
 			CreditsAlpha.alpha = 0f;
@@ -221,7 +219,7 @@ public class MainMenuCameraControl : MonoBehaviour
 			MissionSelectAlpha.alpha = 0f;
 			OptionsAlpha.alpha = 0f;
 			ControlsAlpha.alpha = 0f;
-			MainMenuAlpha.alpha = 0f;
+			MissionBriefingAlpha.alpha = 1f;
 			
 			CamTargetPos = GameObject.Find("Mission Briefing Camera Position").transform.position;
 			CamTargetLook = GameObject.Find("Mission Briefing Camera Look").transform.position;

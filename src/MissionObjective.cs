@@ -120,8 +120,8 @@ public class MissionObjective : MonoBehaviour {
 				transform.position = objectToDestroy.transform.position;
 			}
 			// A destroyed target tests as null in Unity, so losing the target is what completes a
-			// destroy objective.
-			if(!objectToDestroy)
+			// destroy objective, once it is the current one.
+			if(!objectToDestroy && currentObjective)
 			{
 				currentObjective = false;
 				objectiveCompleat = true;
@@ -151,10 +151,10 @@ public class MissionObjective : MonoBehaviour {
 		}
 		
 		// Player_Distance starts at 0, so a non-destroy marker whose escort or player is never
-		// found completes on its first frame.
+		// found completes on its first frame as the current objective.
 		if(Player_Distance <= 10.0f)			
 		{
-			if(!destroyObjective)			// if we have to destroy thing (beacon) destroy that
+			if(!destroyObjective && currentObjective)			// if we have to destroy thing (beacon) destroy that
 			{
 				currentObjective = false;
 				objectiveCompleat = true;

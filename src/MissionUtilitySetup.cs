@@ -3,7 +3,7 @@ using UnityEngine;
 public class MissionUtilitySetup : MonoBehaviour 
 {
 	public static Transform Name;
-	private string childUtilityName;
+	private string childUtilityName = string.Empty;
 
 	private void Start()
 	{

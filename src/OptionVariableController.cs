@@ -27,9 +27,9 @@ public class OptionVariableController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-			// Keys that were never saved read as 0, so the sliders start at zero on a first run.
-			BGMSlider.value = PlayerPrefs.GetFloat("BGMVolume");
-			SFXSlider.value = PlayerPrefs.GetFloat("SFXVolume");
+			// Volumes that were never saved start full on a first run.
+			BGMSlider.value = PlayerPrefs.GetFloat("BGMVolume", 1);
+			SFXSlider.value = PlayerPrefs.GetFloat("SFXVolume", 1);
 	
 			// Toggles are stored as floats, 1 for on and 0 for off, so only a stored 1 turns them
 			// on.

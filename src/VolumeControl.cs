@@ -24,11 +24,10 @@ public class VolumeControl : MonoBehaviour {
 		
 		GameObject[] SFXs = GameObject.FindGameObjectsWithTag("SFX");
 		
-		// PlayerPrefs.GetFloat returns 0 when the key was never saved, so a fresh install starts
-		// silent until the settings are written.
+		// A volume that was never saved plays full, as the options screen starts it.
 		foreach (GameObject SFX in SFXs) {
 			AudioSource SFXSource= SFX.GetComponent<AudioSource>();
-			SFXSource.volume = PlayerPrefs.GetFloat("SFXVolume");
+			SFXSource.volume = PlayerPrefs.GetFloat("SFXVolume", 1);
 		}
 		
 		//bgm
@@ -37,7 +36,7 @@ public class VolumeControl : MonoBehaviour {
 		
 		foreach (GameObject BGM in BGMs) {
 			AudioSource BGMSource= BGM.GetComponent<AudioSource>();
-			BGMSource.volume = PlayerPrefs.GetFloat("BGMVolume");
+			BGMSource.volume = PlayerPrefs.GetFloat("BGMVolume", 1);
 		}
 		
 	}
@@ -123,7 +122,7 @@ public class VolumeControl : MonoBehaviour {
 		// levels.
 		foreach (GameObject SFX in SFXs) {
 			AudioSource SFXSource= SFX.GetComponent<AudioSource>();
-			SFXSource.volume = PlayerPrefs.GetFloat("SFXVolume");
+			SFXSource.volume = PlayerPrefs.GetFloat("SFXVolume", 1);
 		}
 		
 		//bgm
@@ -132,7 +131,7 @@ public class VolumeControl : MonoBehaviour {
 		
 		foreach (GameObject BGM in BGMs) {
 			AudioSource BGMSource= BGM.GetComponent<AudioSource>();
-			BGMSource.volume = PlayerPrefs.GetFloat("BGMVolume");
+			BGMSource.volume = PlayerPrefs.GetFloat("BGMVolume", 1);
 		}
 	}
 

@@ -100,7 +100,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> saved = new Dictionary<string, object>();
 
 		public static int GetInt(string key) { return saved.TryGetValue(key, out object v) && v is int i ? i : 0; }
-		public static float GetFloat(string key) { return saved.TryGetValue(key, out object v) && v is float f ? f : 0; }
+		public static float GetFloat(string key, float defaultValue = 0) { return saved.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static void SetInt(string key, int value) { saved[key] = value; }
 		public static void SetFloat(string key, float value) { saved[key] = value; }
 		public static void DeleteAll() { saved.Clear(); }

@@ -72,6 +72,13 @@ public class EffectTests
 		bracket.transform.parent = idle.transform;
 		Engine.Frame();
 		Assert.Equal(new Vector3(2.09988f, 0.3564f, 2.64564f), bracket.transform.localScale);
+
+		bracket.transform.parent = locked.transform;
+		Engine.Frame();
+		bracket.transform.parent = null;
+		Engine.Frame(2);
+		Assert.Equal(new Vector3(2.09988f, 0.3564f, 2.64564f), bracket.transform.localScale);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
@@ -104,9 +111,9 @@ public class EffectTests
 		var pulse = Scene.Make("Pulse").AddComponent<GrowAndShrink>();
 		(pulse.rate, pulse.range, pulse.rotate, pulse.rotatey, pulse.rateR, pulse.rangeR) = (1, 0.1f, true, true, 1, 2);
 		Engine.Frame(60);
-		float sum = Enumerable.Range(1, 60).Sum(k => Mathf.Sin(k * Engine.FrameSeconds));
-		Assert.Equal(1 + 0.1f * sum, pulse.transform.localScale.x, 3);
-		Assert.Equal(2 * sum, pulse.transform.eulerAngles.y, 2);
+		float sine = Mathf.Sin(Time.timeSinceLevelLoad);
+		Assert.Equal(1 + 0.1f * sine, pulse.transform.localScale.x, 3);
+		Assert.Equal(2 * sine, pulse.transform.eulerAngles.y, 2);
 	}
 
 	[Fact]

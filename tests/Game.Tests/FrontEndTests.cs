@@ -124,6 +124,18 @@ public class FrontEndTests
 		Assert.Equal(0, PlayerPrefs.GetInt("GoToMissionSelect"));
 	}
 
+	/// <summary>The options screen: its two volume sliders and its three toggles.</summary>
+	static OptionVariableController Options()
+	{
+		var options = Scene.Make("Options").AddComponent<OptionVariableController>();
+		options.BGMSlider = Scene.Make("BGM Slider").AddComponent<UISlider>();
+		options.SFXSlider = Scene.Make("SFX Slider").AddComponent<UISlider>();
+		options.InvertYAxis = Scene.Make("Invert Y").AddComponent<UIToggle>();
+		options.LockCamera = Scene.Make("Lock Camera").AddComponent<UIToggle>();
+		options.DisplayGrid = Scene.Make("Display Grid").AddComponent<UIToggle>();
+		return options;
+	}
+
 	[Fact]
 	public void TheOptionsShowTheSavedSettingsAndSaveEachChange()
 	{
@@ -132,12 +144,7 @@ public class FrontEndTests
 		PlayerPrefs.SetFloat("SFXVolume", 0.6f);
 		PlayerPrefs.SetFloat("InvertYAxis", 1);
 		PlayerPrefs.SetFloat("DisplayGrid", 1);
-		var options = Scene.Make("Options").AddComponent<OptionVariableController>();
-		options.BGMSlider = Scene.Make("BGM Slider").AddComponent<UISlider>();
-		options.SFXSlider = Scene.Make("SFX Slider").AddComponent<UISlider>();
-		options.InvertYAxis = Scene.Make("Invert Y").AddComponent<UIToggle>();
-		options.LockCamera = Scene.Make("Lock Camera").AddComponent<UIToggle>();
-		options.DisplayGrid = Scene.Make("Display Grid").AddComponent<UIToggle>();
+		OptionVariableController options = Options();
 		options.LockCamera.value = true;
 		Engine.Frame();
 		Assert.Equal((0.3f, 0.6f), (options.BGMSlider.value, options.SFXSlider.value));
@@ -155,6 +162,22 @@ public class FrontEndTests
 	static AudioSource Source(string name, string tag)
 	{
 		return Scene.Make(name, tag: tag).AddComponent<AudioSource>();
+	}
+
+	[Fact]
+	public void OnAFirstLaunchTheVolumesStartFullAndAreSaved()
+	{
+		Scene.New("Copyright");
+		AudioSource effect = Source("Splash Sound", "SFX"), music = Source("Splash Music", "BGM");
+		Scene.Sound();
+		Engine.Frame();
+		Assert.Equal((1f, 1f), (effect.volume, music.volume));
+
+		Scene.New("MainMenu");
+		OptionVariableController options = Options();
+		Engine.Frame();
+		Assert.Equal((1f, 1f), (options.BGMSlider.value, options.SFXSlider.value));
+		Assert.Equal((1f, 1f), (PlayerPrefs.GetFloat("BGMVolume"), PlayerPrefs.GetFloat("SFXVolume")));
 	}
 
 	[Fact]
@@ -262,6 +285,7 @@ public class FrontEndTests
 		MainMenuCameraControl control = Menu();
 		UILabel box = Briefing();
 		Engine.Frame();
+		GameObject.Find("Mission Briefing").GetComponent<UIPanel>().alpha = 0;
 
 		GameObject.Find("Menu").SendMessage("OnMission02Click");
 		Assert.Equal((5, 2), (control.Area, control.Level));
@@ -271,6 +295,7 @@ public class FrontEndTests
 		Assert.Equal(new[] { false, true, false, false }, Enumerable.Range(1, 4).Select(i => GameObject.Find("Mission Number " + i) != null));
 		Engine.Frame();
 		Shows("Mission Briefing");
+		Assert.Equal(1, Alpha("Mission Briefing"));
 
 		GameObject rail = GameObject.Find("Rail Gun 01");
 		rail.SendMessage("OnHover", true);
@@ -402,6 +427,8 @@ public class FrontEndTests
 	{
 		Scene.New("MainMenu");
 		MissionWeaponHandler handler = Loadout(Menu());
+		handler.SaveWeapons();
+		Assert.Equal((-1, -1), (PlayerPrefs.GetInt("Lock_P_01"), PlayerPrefs.GetInt("Lock_Bdg_01")));
 		Engine.Frame(2);
 
 		Drop("EMP", "Lock_Stb_01");

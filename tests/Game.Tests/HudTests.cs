@@ -183,7 +183,7 @@ public class HudTests
 		Assert.True(hud.SHIELDOVERCHARGE.activeSelf);
 		Assert.Equal(1, Scene.Count("Shield Effect"));
 		Engine.Frame(50);
-		Assert.InRange(playerHullShieldEnergy.ShieldHealth, 0.4f, 0.6f);
+		Assert.InRange(playerHullShieldEnergy.ShieldHealth, 40, 60);
 		Engine.Frame(60);
 		Assert.Equal(100f, playerHullShieldEnergy.ShieldHealth);
 		Engine.Frame(150);

@@ -48,9 +48,10 @@ public class MissionTests
 		(first.currentObjective, first.nextObjective, second.nextObjective) = (true, second.gameObject, third.gameObject);
 		(first.camoGon, first.camo) = (true, Scene.Make("Camouflage", null, 0, 0, 100));
 		(second.destroyObjective, second.objectToDestroy) = (true, Scene.Make("Beacon", null, 120, 0, 130));
-		(third.isSpawnedTarget, third.spawnAtStart, third.warpPrefab, third.spawnLocation) = (true, Scene.Prefab("Ambush"), Scene.Prefab("Warp"), Scene.Make("Ambush Point", null, 150, 0, -150));
+		(third.destroyObjective, third.isSpawnedTarget, third.spawnAtStart, third.warpPrefab, third.spawnLocation) = (true, true, Scene.Prefab("Ambush"), Scene.Prefab("Warp"), Scene.Make("Ambush Point", null, 150, 0, -150));
 		Engine.Frame(2);
 		Assert.Equal(new[] { true, false, false }, new[] { first, second, third }.Select(Lit));
+		Assert.False(third.objectiveCompleat);
 		GameObject missionCamera = GameObject.FindGameObjectWithTag("MissionCam");
 		Assert.All(new[] { first, second, third }, m => Assert.InRange(Vector3.Angle(m.transform.forward, missionCamera.transform.position - m.transform.position), 0, 0.1f));
 		Assert.Equal(second.objectToDestroy.transform.position, second.transform.position);
@@ -67,9 +68,10 @@ public class MissionTests
 		Assert.True(second.objectiveCompleat && third.currentObjective);
 		Engine.Frame(10);
 		Assert.Equal((1, 1), (Scene.Count("Ambush"), Scene.Count("Warp")));
+		Assert.Equal(new Vector3(150, 0, -150), third.transform.position);
 		Assert.False(victory.VictoryScreen.activeSelf);
 
-		Reach(third);
+		UnityEngine.Object.Destroy(third.objectToDestroy);
 		Engine.Frame(10);
 		Assert.True(victory.VictoryScreen.activeSelf);
 		Assert.False(victory.DisableOnCondition[0].activeSelf);
@@ -83,11 +85,13 @@ public class MissionTests
 		Scene.New();
 		VictoryController victory = Mission();
 		MissionObjective first = Marker<MissionObjective>(0, 100), second = Marker<MissionObjective>(100, 100);
-		first.currentObjective = second.currentObjective = true;
+		(first.currentObjective, first.nextObjective) = (true, second.gameObject);
 		var final = Marker<MissionObjectiveFinal>(0, 300, "MissionObjectiveDREAD");
 		final.PreviousObjectives = new[] { first.gameObject, second.gameObject };
 		(final.destroyObjective, final.objectToDestroy) = (true, Scene.Make("Dreadnaught Hull", null, 20, 0, 320));
 		Engine.Frame();
+		Reach(second);
+		Assert.False(second.objectiveCompleat);
 		Reach(first);
 		Assert.False(final.currentObjective || Lit(final));
 		Reach(second);
