@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Mission marker that hides its meshes until it is the current objective, faces the mission
-/// camera, and completes when the tracked target reaches within 10 units or the target to destroy
-/// is gone.
+/// camera, and, while current, completes when the tracked target reaches within 10 units or the
+/// target to destroy is gone.
 /// </summary>
 public class MissionObjective : MonoBehaviour {
 	
