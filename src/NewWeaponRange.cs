@@ -68,18 +68,6 @@ public class NewWeaponRange : MonoBehaviour {
 
 		}
 		
-		// The last enemy found, or the player fallback, is judged by the same limits.
-		if (SecondaryTargetCol != null) //If there is a secondary target
-		{
-			subTargetDir = SecondaryTargetCol.transform.position - transform.position; //The target direction
-			subForward = transform.forward; //Current direction of weapon
-			subAngle = Vector3.Angle(subTargetDir, subForward); //Get the angle in degrees from secondary target to weapon
-			subDistance = Vector3.Distance(transform.position, SecondaryTargetCol.transform.position); //Get the distance b/w secondary target and weapon
-
-			if (subDistance > weaponFireComponent.weaponRange || subAngle < 130 || subDistance < weaponFireComponent.minimumWeaponRange)
-			{SecondaryTarget = false;} //Target is out of range or can't fire on the target due to original or midway firing solution then don't fire
-		}
-
 		// Without a lock, target keeps the last locked position, or zero if there never was a
 		// lock; only a lock can make it the primary target below.
 		if (weaponFireComponent.LockOn != null) //If there is a primary target
