@@ -101,9 +101,8 @@ public class battleship_AI : MonoBehaviour {
 
         //Damage Database Calculation Component
         GameObject temp_player;
-        // Looks up by name, not by tag. If no object is named exactly "Player", DamageDatabase
-        // stays null for collisions.
-        temp_player = GameObject.Find("Player");
+        // Found by tag, as playerObject is below; without a player DamageDatabase stays null.
+        temp_player = GameObject.FindGameObjectWithTag("Player");
         if (temp_player)
             DamageDatabase = temp_player.GetComponent<weaponDamageDatabase>();
 

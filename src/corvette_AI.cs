@@ -100,7 +100,7 @@ public class corvette_AI : MonoBehaviour {
 
         //Damage Database Calculation Component
         GameObject temp_player;
-        temp_player = GameObject.Find("Player");
+        temp_player = GameObject.FindGameObjectWithTag("Player");
         if (temp_player)
             DamageDatabase = temp_player.GetComponent<weaponDamageDatabase>();
 

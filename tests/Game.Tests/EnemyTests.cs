@@ -120,6 +120,22 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void ShipsFindThePlayersDamageTableByItsTag()
+	{
+		Scene.New();
+		GameObject player = Scene.Player(0, 0, -500);
+		player.name = "Player Ship";
+		player.GetComponent<weaponDamageDatabase>().railgunDamage = 10;
+		battleship_AI battleship = Scene.Battleship(0, 0, 0);
+		corvette_AI corvette = Scene.Corvette(0, 100, 0);
+		Engine.Frame();
+		Scene.Hit(battleship.gameObject, "Bullet");
+		Scene.Hit(corvette.gameObject, "Bullet");
+		Assert.Equal((190f, 90f), (battleship.Health, corvette.Health));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void ShipsThatStartWithoutAPlayerSetUpTheirEnginesAndWait()
 	{
 		Scene.New();
