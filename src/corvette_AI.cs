@@ -474,7 +474,7 @@ public class corvette_AI : MonoBehaviour {
             }
             else if (Player_Distance <= 50)
             {
-                StartCoroutine(Shit());
+                StartCoroutine(PassBy());
             }
             else
             {
@@ -510,10 +510,10 @@ public class corvette_AI : MonoBehaviour {
 		transform.Translate(-Vector3.forward * reverceSpeed * Time.deltaTime);
 		
 		Vector3 NewlookAt = playerObject.transform.position - transform.position;
-		float fMyBattleShipAngle = Vector3.Angle(transform.forward, NewlookAt);
+		float fMyCorvetteAngle = Vector3.Angle(transform.forward, NewlookAt);
 		// Fires only while the player is within 90 degrees of the nose and the laser is in its
 		// charged phase.
-		if (fMyBattleShipAngle <= 90 && charged == true)
+		if (fMyCorvetteAngle <= 90 && charged == true)
 		{	
 			
 			// At most one laser exists at a time. destroyParticle is reset so a new laser gets the
@@ -536,7 +536,7 @@ public class corvette_AI : MonoBehaviour {
 		yield return null;
 	}
 	
-	IEnumerator Shit()
+	IEnumerator PassBy()
 	{
         if (laserOBJ != null)
         {
@@ -579,8 +579,8 @@ public class corvette_AI : MonoBehaviour {
 		
 		
 		Vector3 NewlookAt = playerObject.transform.position - transform.position;
-		float fMyBattleShipAngle = Vector3.Angle(transform.forward, NewlookAt);
-		if (fMyBattleShipAngle <= 90 && charged == true)
+		float fMyCorvetteAngle = Vector3.Angle(transform.forward, NewlookAt);
+		if (fMyCorvetteAngle <= 90 && charged == true)
 		{	
 			
 			if (laserOBJ == null)
