@@ -240,10 +240,10 @@ public class MainMenuCameraControl : MonoBehaviour
 		// in and slows as it arrives.
 		transform.position = Vector3.Lerp(transform.position, CamTargetPos, Time.deltaTime);
 			
-		Quaternion dirrrr9 = Quaternion.LookRotation(CamTargetLook - transform.position, Vector3.up);
+		Quaternion lookRotation = Quaternion.LookRotation(CamTargetLook - transform.position, Vector3.up);
 		// Rotation eases five times faster than position, so the camera faces its target before it
 		// finishes moving.
-		transform.rotation = Quaternion.Slerp(transform.rotation, dirrrr9, Time.deltaTime * 5);
+		transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * 5);
 	}
 	
 	public void ButtonLow()

@@ -12,7 +12,7 @@ public class WeaponSwitch : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		EventDelegate.Add(popupList.onChange, new EventDelegate.Callback(YourFunction));
+		EventDelegate.Add(popupList.onChange, new EventDelegate.Callback(ShowSelectedWeapons));
 
 		// The railgun group shows at start, whatever the popup holds.
 		RailgunWeapons.SetActive (true);
@@ -24,7 +24,7 @@ public class WeaponSwitch : MonoBehaviour {
 	
 	}
 
-	void YourFunction()
+	void ShowSelectedWeapons()
 	{
 		// NGUI sets UIPopupList.current only during onChange callbacks, so read it here.
 		Option = UIPopupList.current.value;
