@@ -27,26 +27,26 @@ public class MissionUtilitySetup : MonoBehaviour
 		print("Function Start");
 		// Codes are 1 to 4 in check order, with the first match winning. An empty or unrecognised
 		// slot saves -1 under this slot's name.
-		int UnitySwitch = -1;
+		int UtilitySwitch = -1;
 		
 		if(childUtilityName.Contains("Boost"))
 		{
-			UnitySwitch = 1;
+			UtilitySwitch = 1;
 		}
 		else if(childUtilityName.Contains("EMP"))
 		{
-			UnitySwitch = 2;
+			UtilitySwitch = 2;
 		}
 		else if(childUtilityName.Contains("Repair"))
 		{
-			UnitySwitch = 3;
+			UtilitySwitch = 3;
 		}
 		else if(childUtilityName.Contains("Shield"))
 		{
-			UnitySwitch = 4;
+			UtilitySwitch = 4;
 		}
 		
-		PlayerPrefs.SetInt(transform.name, UnitySwitch);
+		PlayerPrefs.SetInt(transform.name, UtilitySwitch);
 		print("Utility Saved");
 	}
 }

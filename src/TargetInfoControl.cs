@@ -90,9 +90,9 @@ public class TargetInfoControl : MonoBehaviour
 			// units shows "12.3 km".
 			TargetDistance = (long) (Vector3.Distance(TargetChecker.LockOn.transform.position, GameObject.Find("Player").transform.position));
 			
-			float TatgetKM = (TargetDistance * 0.1f);
+			float TargetKM = (TargetDistance * 0.1f);
 			
-			DistanceLabel.text = TatgetKM + " km";
+			DistanceLabel.text = TargetKM + " km";
 			
 			// Both default to 1, so unknown target types show a full health bar.
 			float Current = 1;
@@ -116,37 +116,37 @@ public class TargetInfoControl : MonoBehaviour
 			// bar.
 			if(TargetChecker.LockOn.name == "Fighter" || TargetChecker.LockOn.name == "FighterHunter" || TargetChecker.LockOn.name == "Fighter(Clone)" || TargetChecker.LockOn.name == "FighterHunter(Clone)")
 			{
-				fighter_AI Ast_AI = TargetChecker.LockOn.gameObject.GetComponent<fighter_AI>();
-				Current = Ast_AI.Health;
-				Max = Ast_AI.MaxHealth;
+				fighter_AI Fighter_AI = TargetChecker.LockOn.gameObject.GetComponent<fighter_AI>();
+				Current = Fighter_AI.Health;
+				Max = Fighter_AI.MaxHealth;
 			}
 			
 			if(TargetChecker.LockOn.name == "Battleship" || TargetChecker.LockOn.name == "BattleshipHunter" || TargetChecker.LockOn.name == "Battleship(Clone)" || TargetChecker.LockOn.name == "BattleshipHunter(Clone)")
 			{
-				battleship_AI Ast_AI = TargetChecker.LockOn.gameObject.GetComponent<battleship_AI>();
-				Current = Ast_AI.Health;
-				Max = Ast_AI.MaxHealth;
+				battleship_AI Battleship_AI = TargetChecker.LockOn.gameObject.GetComponent<battleship_AI>();
+				Current = Battleship_AI.Health;
+				Max = Battleship_AI.MaxHealth;
 			}
 			
 			if(TargetChecker.LockOn.name == "Corvette" || TargetChecker.LockOn.name == "CorvetteHunter" || TargetChecker.LockOn.name == "Corvette(Clone)" || TargetChecker.LockOn.name == "CorvetteHunter(Clone)")
 			{
-				corvette_AI Ast_AI = TargetChecker.LockOn.gameObject.GetComponent<corvette_AI>();
-				Current = Ast_AI.Health;
-				Max = Ast_AI.MaxHealth;
+				corvette_AI Corvette_AI = TargetChecker.LockOn.gameObject.GetComponent<corvette_AI>();
+				Current = Corvette_AI.Health;
+				Max = Corvette_AI.MaxHealth;
 			}
 			
 			if(TargetChecker.LockOn.name == "Dreadnaught")
 			{
-				dreadnaught_AI Ast_AI = TargetChecker.LockOn.gameObject.GetComponent<dreadnaught_AI>();
-				Current = Ast_AI.Health;
-				Max = Ast_AI.MaxHealth;
+				dreadnaught_AI Dreadnaught_AI = TargetChecker.LockOn.gameObject.GetComponent<dreadnaught_AI>();
+				Current = Dreadnaught_AI.Health;
+				Max = Dreadnaught_AI.MaxHealth;
 			}
 			
 			if(TargetChecker.LockOn.name == "ShieldGenerator")
 			{
-				ShieldGenerator Ast_AI = TargetChecker.LockOn.gameObject.GetComponent<ShieldGenerator>();
-				Current = Ast_AI.Health;
-				Max = Ast_AI.MaxHealth;
+				ShieldGenerator Generator = TargetChecker.LockOn.gameObject.GetComponent<ShieldGenerator>();
+				Current = Generator.Health;
+				Max = Generator.MaxHealth;
 			}
 			
 			// If MaxHealth were 0 the division would give infinity or NaN.

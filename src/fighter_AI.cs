@@ -312,8 +312,8 @@ public class fighter_AI : MonoBehaviour
         if (!navePoint) {
             attackTimer = Random.Range(4, 8);
             float dist = 999;
-            GameObject[] nav = GameObject.FindGameObjectsWithTag("FighterLock");
-            foreach (GameObject g in nav)
+            GameObject[] navPoints = GameObject.FindGameObjectsWithTag("FighterLock");
+            foreach (GameObject g in navPoints)
             {
                 if (Vector3.Distance(g.transform.position, transform.position) < dist)
                 {
@@ -350,8 +350,8 @@ public class fighter_AI : MonoBehaviour
         if (!attackPoint) {
             attackTimer = Random.Range(1, 3);
             float dist = 999;
-            GameObject[] ato = GameObject.FindGameObjectsWithTag("FighterAttack");
-            foreach (GameObject g in ato)
+            GameObject[] attackPoints = GameObject.FindGameObjectsWithTag("FighterAttack");
+            foreach (GameObject g in attackPoints)
             {
                 if (Vector3.Distance(g.transform.position, transform.position) < dist)
                 {

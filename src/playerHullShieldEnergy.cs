@@ -85,12 +85,12 @@ public class playerHullShieldEnergy : MonoBehaviour {
 			dead = true;
 			
 			if(player){
-					GameObject missionOBJ = new GameObject("ALGO");
-					// This creates a second, empty copy; only missionOBJ gets the AudioListener,
+					GameObject listenerOBJ = new GameObject("ALGO");
+					// This creates a second, empty copy; only listenerOBJ gets the AudioListener,
 					// which keeps audio playing after the player's listener is destroyed.
-					Instantiate(missionOBJ);
-					missionOBJ.AddComponent<AudioListener>();
-					missionOBJ.transform.position = GameObject.Find("Player").transform.position;
+					Instantiate(listenerOBJ);
+					listenerOBJ.AddComponent<AudioListener>();
+					listenerOBJ.transform.position = GameObject.Find("Player").transform.position;
 					Destroy(player);
 				}
 			
