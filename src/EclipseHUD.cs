@@ -347,10 +347,10 @@ public class EclipseHUD : MonoBehaviour {
 				MoveSpeed-=0.05f;
 			}
 
-			health.value = (float)playerHullShieldEnergy.HullHealth/100;
-			shield.value = (float)playerHullShieldEnergy.ShieldHealth/100;
+			health.value = playerHullShieldEnergy.HullHealth/100;
+			shield.value = playerHullShieldEnergy.ShieldHealth/100;
 			// Speed 4 fills the bar, since 4 times 25 over 100 is 1.
-			speed.value = (float)(MoveSpeed*25)/100;
+			speed.value = MoveSpeed*25/100;
 
 			if(shieldfade.value > shield.value)
 			{

@@ -29,44 +29,43 @@ public class TargetGUI : MonoBehaviour {
 		// listed keeps the previous target's Health.
 		if(weaponFireComponent.LockOn != null)
 		{
-			Name = (weaponFireComponent.LockOn).name;
-			string ObjectName = (weaponFireComponent.LockOn).name;
-			GameObject TargetName = weaponFireComponent.LockOn.gameObject;
-			if(ObjectName == "Battleship")
+			Name = weaponFireComponent.LockOn.name;
+			GameObject TargetObject = weaponFireComponent.LockOn.gameObject;
+			if(Name == "Battleship")
 			{
-				ScriptBattleship = TargetName.GetComponent<battleship_AI>();
+				ScriptBattleship = TargetObject.GetComponent<battleship_AI>();
 				Health = ScriptBattleship.Health;
 			}
-			if(ObjectName == "Corvette")
+			if(Name == "Corvette")
 			{
-				ScriptCorvette = TargetName.GetComponent<corvette_AI>();
+				ScriptCorvette = TargetObject.GetComponent<corvette_AI>();
 				Health = ScriptCorvette.Health;
 			}
-			if(ObjectName == "Fighter")
+			if(Name == "Fighter")
 			{
-				ScriptFighter = TargetName.GetComponent<fighter_AI>();
+				ScriptFighter = TargetObject.GetComponent<fighter_AI>();
 				Health = ScriptFighter.Health;
 			}
-			if(ObjectName == "Asteroid")
+			if(Name == "Asteroid")
 			{
-				ScriptAsteroid = TargetName.GetComponent<asteroid_AI>();
+				ScriptAsteroid = TargetObject.GetComponent<asteroid_AI>();
 				Health = ScriptAsteroid.Health;
 			}			
 			// The name checked here is "SuperAsteroid" with no space, while playerShip looks for
 			// "Super Asteroid".
-			if(ObjectName == "SuperAsteroid")
+			if(Name == "SuperAsteroid")
 			{
-				ScriptSuperAsteroid = TargetName.GetComponent<superAsteroid_AI>();
+				ScriptSuperAsteroid = TargetObject.GetComponent<superAsteroid_AI>();
 				Health = ScriptSuperAsteroid.Health;
 			}
-			if(ObjectName == "Dreadnaught")
+			if(Name == "Dreadnaught")
 			{
-				ScriptDreadnaught = TargetName.GetComponent<dreadnaught_AI>();
+				ScriptDreadnaught = TargetObject.GetComponent<dreadnaught_AI>();
 				Health = ScriptDreadnaught.Health;
 			}
-			if(ObjectName == "ShieldGenerator")
+			if(Name == "ShieldGenerator")
 			{
-				ScriptShieldGenerator = TargetName.GetComponent<ShieldGenerator>();
+				ScriptShieldGenerator = TargetObject.GetComponent<ShieldGenerator>();
 				Health = ScriptShieldGenerator.Health;
 			}
 			// Requires an object tagged Player whenever there is a lock.

@@ -281,8 +281,7 @@ public class playerHullShieldEnergy : MonoBehaviour {
 		// Damage equal to the shield is fully absorbed by it and costs no hull.
 		if(damage > ShieldHealth)
 		{
-			float rest = damage;
-		rest = damage - ShieldHealth;
+			float rest = damage - ShieldHealth;
 		ShieldHealth = 0;
 	
 		HullHealth = HullHealth - rest;

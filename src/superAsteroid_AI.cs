@@ -29,7 +29,7 @@ public class superAsteroid_AI : MonoBehaviour
         YScale = Random.Range(5f, 10f);
         ZScale = Random.Range(5f, 10f);
         // Integer Random.Range excludes 5, so Y is a whole number from -5 to 4.
-        YPos = (float)Random.Range(-5, 5);
+        YPos = Random.Range(-5, 5);
 
         // Spin in degrees per second, up to 1 on each axis.
         XRot = Random.Range(-1f, 1f);
